@@ -361,6 +361,7 @@ namespace ImageControl
             // CheckType is called directly because the ImageType setter would skip it, since the
             // stored value is unchanged. This aligns sources and callbacks with the loaded type.
             CheckType(ImageType);
+            gameObject.AddComponent<ImageClickHandler>().OnClick = OnClick;
         }
 
         protected override void OnStart()
