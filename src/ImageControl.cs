@@ -52,7 +52,7 @@ namespace ImageControl
         /// </summary>
         private void CheckType(ImageType type)
         {
-            // A value outside the three cases changes nothing here, but RegistEvent still runs.
+            // A value outside the three cases changes nothing here, but RegisterEvent still runs.
             switch (type)
             {
                 case ImageType.Static:
@@ -67,7 +67,7 @@ namespace ImageControl
             }
             // This runs after the switch. By then the other types' fields are null, so only the
             // current type's source gets an apply callback.
-            RegistEvent();
+            RegisterEvent();
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace ImageControl
                 _imageSource = new AssetSprite();
             // 2.释放其他资源
             _gifSource?.Unload();
-            // Fields are nulled after Unload so the null-conditional calls in RegistEvent skip
+            // Fields are nulled after Unload so the null-conditional calls in RegisterEvent skip
             // them.
             _gifSource = null;
             _sequenceSprites?.Unload();
@@ -130,7 +130,7 @@ namespace ImageControl
         /// <summary>
         /// 按类型重新订阅依赖变化
         /// </summary>
-        private void RegistEvent()
+        private void RegisterEvent()
         {
             //  静态资源回调
             ImageSource?.SetApplyCallback(gameObject, () => StaticImg = ImageSource.IsValid ? ImageSource.Sprite : null);
@@ -369,12 +369,12 @@ namespace ImageControl
             base.OnStart();
             // The handler is added in OnStart and removed in OnDestroy. If the control is
             // destroyed before Start, removing a handler that was never added does nothing.
-            DependencyInjection.Container.Resolve<IRuntime>().RuntimeContextChangedEvent += OnRuntimeModeChage;
+            DependencyInjection.Container.Resolve<IRuntime>().RuntimeContextChangedEvent += OnRuntimeModeChange;
         }
 
-        private void OnRuntimeModeChage(RuntimeMode Mode)
+        private void OnRuntimeModeChange(RuntimeMode mode)
         {
-            switch (Mode)
+            switch (mode)
             {
                 case RuntimeMode.Play:
                     // On entering Play, only sequence images set to PlayOnce are replayed. Looping
@@ -393,7 +393,7 @@ namespace ImageControl
         {
             base.OnDestroy();
             // Unsubscribing stops the runtime from calling back into a destroyed control.
-            DependencyInjection.Container.Resolve<IRuntime>().RuntimeContextChangedEvent -= OnRuntimeModeChage;
+            DependencyInjection.Container.Resolve<IRuntime>().RuntimeContextChangedEvent -= OnRuntimeModeChange;
         }
         private System.Collections.IEnumerator WaitFrameToPlay()
         {
