@@ -55,9 +55,7 @@ namespace ImageControl
                 throw new ArgumentNullException("controlTemplate");
             }
 
-            var extendImage = controlTemplate.AddComponentAndInitialize<ImageControl>();
-
-            return extendImage;
+            return controlTemplate.AddComponentAndInitialize<ImageControl>();
         }
     }
 
